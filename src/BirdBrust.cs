@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BirdBrust : MonoBehaviour {
+
+	public void StartAgain(){
+
+	}
+}
