@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Canon : MonoBehaviour {
+	public void ResetCanon(float delay) {
+		LeanTween.delayedCall(gameObject, delay, () => transform.rotation = Quaternion.identity);
+	}
+}

@@ -1,0 +1,7 @@
+using System;
+using System.Collections.Generic;
+
+[Serializable]
+public class MapData {
+	public List<int[]> BubbleData = new List<int[]>();
+}
