@@ -20,6 +20,11 @@ public class BonusUIController : MogSingletonScene<BonusUIController>
         isAnyRewardAvailable = MogSingleton<BonusLevelManager>.Instance.IsRewardAvaialable();
     }
 
+    void Start()
+    {
+        ShowCollectReward();
+    }
+
     public void ShowPreRoll()
     {
         if(bonusPreRoll == null)

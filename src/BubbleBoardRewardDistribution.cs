@@ -62,7 +62,7 @@ public class BubbleBoardRewardDistribution
             rowLimit = (int)(bubbleboardRows.Count * bubbleBoardRewardDistribution[sectionLimit]) + rowIndex;
 
             rewardIndex = rewardLimit;
-            rewardLimit = (int)(totalRewardCount * rewardPercentPerSection[sectionLimit]) + rewardIndex;
+            rewardLimit = sectionLimit == distributionSections.Length - 1 ? totalRewardCount : (int)(totalRewardCount * rewardPercentPerSection[sectionLimit]) + rewardIndex;
 
             int skipValue = (rowLimit - rowIndex) / (rewardLimit - rewardIndex);
 

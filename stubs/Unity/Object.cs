@@ -97,6 +97,10 @@ namespace UnityEngine {
 			return components.OfType<T>().FirstOrDefault();
 		}
 
+		public T[] GetComponents<T>() where T : Component {
+			return components.OfType<T>().ToArray();
+		}
+
 		public T GetComponentInChildren<T>() where T : Component {
 			return Tree().Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 		}
