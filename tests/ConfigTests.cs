@@ -1,5 +1,3 @@
-using System.IO;
-using UnityEngine;
 using Xunit;
 
 public class ConfigTests : GameTest {
@@ -7,15 +5,14 @@ public class ConfigTests : GameTest {
 	public void ReadsTheShippedConfigAndSkipsRowsThatDoNotParse() {
 		Assert.Equal(30, GlobalData.GetCurrentBonusConfig().Duration);
 
-		Resources.root = Directory.CreateTempSubdirectory().FullName;
-		Directory.CreateDirectory(Path.Combine(Resources.root, "MapData"));
-		File.WriteAllText(Path.Combine(Resources.root, "MapData", "BonusLevelsConfig.csv"), "Level,MinCoin\n1,6,9,2,4,2,40\n2,x,10,2,4,3,45\n3,8,11,3,5,3,50\n");
-
+		UseConfig("Level,MinCoin\n1,6,9,2,4,2,40\n2,x,10,2,4,3,45\n3,8,11,3,5,3,50\n");
 		Assert.Equal(40, GlobalData.GetCurrentBonusConfig().Duration);
 		Assert.Contains("No Version found", log.ToString());
 		Assert.Contains("Invalid level config row: [2, x,", log.ToString());
 		GlobalData.SetCurrentBonusLevel();
 		GlobalData.SetCurrentBonusLevel();
 		Assert.Equal(50, GlobalData.GetCurrentBonusConfig().Duration);
+		GlobalData.SetCurrentBonusLevel();
+		Assert.Equal(40, GlobalData.GetCurrentBonusConfig().Duration);
 	}
 }
