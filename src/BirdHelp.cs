@@ -10,6 +10,7 @@ public class BirdHelp : MonoBehaviour {
 	public MogText heading;
 
 	public void Set(ImageBlinker blink) {
+		blinker = blink;
 		if (blinker == null) {
 			blinker = GetComponent<ImageBlinker> ();
 		}

@@ -24,7 +24,10 @@ public class BonusLevelManager : MogSingleton <BonusLevelManager> {
     protected override void Save()
     {
         base.Save();
-        SaveRewards();
+        if (!IsRewardAvaialable())
+        {
+            SaveRewards();
+        }
         SaveRemainingTime();
     }
 

@@ -54,7 +54,7 @@ public class BonusUIController : MogSingletonScene<BonusUIController>
 
     public bool IsAnyRewardAvailable()
     {
-        return !isAnyRewardAvailable;
+        return isAnyRewardAvailable;
     }
 
     public void GiveBonusLevelReward(Vector3 coinPosition, Vector3 boosterPosition)

@@ -53,7 +53,7 @@ public class BoostButton : MogButtonInteractable {
 
 	override protected void OnClick () {
 		base.OnClick ();
-        if (!MogSingleton<UnlockManager>.Instance.IsUnlocked(myBoost))
+        if (!IsUnlocked)
         {
             if (!toastShown && !MogSingletonSafe<MogToast>.Instance.IsVisible)
             {

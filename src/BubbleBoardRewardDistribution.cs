@@ -64,7 +64,10 @@ public class BubbleBoardRewardDistribution
             rewardIndex = rewardLimit;
             rewardLimit = sectionLimit == distributionSections.Length - 1 ? totalRewardCount : (int)(totalRewardCount * rewardPercentPerSection[sectionLimit]) + rewardIndex;
 
-            int skipValue = (rowLimit - rowIndex) / (rewardLimit - rewardIndex);
+            if (rewardLimit == rewardIndex)
+                continue;
+
+            int skipValue = Math.Max(1, (rowLimit - rowIndex) / (rewardLimit - rewardIndex));
 
             for (int j = rowIndex; j < rowLimit; j += skipValue)
             {
@@ -78,7 +81,7 @@ public class BubbleBoardRewardDistribution
                 }
             }
 
-            while (rewardIndex < rewardLimit)
+            while (rewardIndex < rewardLimit && RowsWithBubbles(bubbleboardRows, rowIndex, rowLimit).Count > 0)
             {
                 int rndIndex = UnityEngine.Random.Range(rowIndex, rowLimit);
                 if (bubbleboardRows[rndIndex] == null || bubbleboardRows[rndIndex].Count <= 0)
@@ -92,13 +95,19 @@ public class BubbleBoardRewardDistribution
 
         for (int i = 0; i < timeBubbles; i++)
         {
-            int random = UnityEngine.Random.Range(rowIndex, rowLimit);
-            PlaceReward(ref mapData, ref rewardBubbles, ref bubbleboardRows, random, 13); //13 = Time Booster
+            List<int> openRows = RowsWithBubbles(bubbleboardRows, rowIndex, rowLimit);
+            if (openRows.Count > 0)
+                PlaceReward(ref mapData, ref rewardBubbles, ref bubbleboardRows, MogRandom.pickRandom(openRows), 13); //13 = Time Booster
             rowIndex = (int)(bubbleboardRows.Count * bubbleBoardRewardDistribution[0]);
             rowLimit = (int)(bubbleboardRows.Count * bubbleBoardRewardDistribution[1]) + rowIndex;
         }
 
         Debug.Log("Total reward placed: " + totalDistributedReward);
+    }
+
+    private static List<int> RowsWithBubbles(List<List<int>> bubbleboardRows, int rowIndex, int rowLimit)
+    {
+        return Enumerable.Range(rowIndex, Math.Max(1, rowLimit - rowIndex)).Where(row => row < bubbleboardRows.Count && bubbleboardRows[row].Count > 0).ToList();
     }
 
     private static void PlaceReward(ref MapData mapData, ref List<int> rewardBubbles, ref List<List<int>> bubbleboardRows, int rowIndex, int reward = -1)

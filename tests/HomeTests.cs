@@ -92,9 +92,12 @@ public class HomeTests : GameTest {
 		Host.Wait(0.5f);
 		Click("BombButton");
 		Assert.Equal(0, MogSingleton<BoostManager>.Instance.GetBoostCount(BoostType.Bomb));
+		Host.Wait(0.5f);
 		BonusLevelManager.IsBonusLevelActive = true;
 		MogSingleton<BoostManager>.Instance.AddBoost(BoostType.Bomb, 1);
 		Assert.NotNull(Find("BombButton/Lock"));
+		Click("BombButton");
+		Assert.Equal(1, MogSingleton<BoostManager>.Instance.GetBoostCount(BoostType.Bomb));
 	}
 
 	[Fact]

@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Threading.Tasks;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Mog;
 using TMPro;
@@ -22,6 +24,23 @@ public class PlayTests : GameTest {
 		Assert.InRange(rewards.Count(b => b[2] % 100 == 12), 2, 3);
 		Assert.Equal(2, rewards.Count(b => b[2] % 100 == 13));
 		Assert.All(rewards, b => Assert.Equal(1 + b[0], b[2] / 100));
+	}
+
+	[Fact]
+	public async Task BoardIsBuiltWithFewRewardsOrFewFreeBubbles() {
+		var board = new MapData();
+		var narrow = new MapData();
+		for (int row = 0; row < 12; row++) {
+			for (int column = 0; column < 8; column++) {
+				board.BubbleData.Add(new[] { column, row, 1 + column });
+				narrow.BubbleData.Add(new[] { column, row, column == 0 ? 1 : 13 });
+			}
+		}
+		BubbleBoardRewardDistribution.SetBonusLevelBubbleBoard(ref board, 2, 3, 1, 2, 2);
+		Assert.Equal(new[] { 11, 11, 12, 13, 13 }, board.BubbleData.Where(b => b[2] > 100).Select(b => b[2] % 100).OrderBy(i => i));
+
+		await Task.Run(() => BubbleBoardRewardDistribution.SetBonusLevelBubbleBoard(ref narrow, 6, 7, 2, 3, 2)).WaitAsync(TimeSpan.FromSeconds(5));
+		Assert.All(narrow.BubbleData.Where(b => b[2] > 100), b => Assert.Equal(0, b[0]));
 	}
 
 	[Fact]
@@ -67,6 +86,8 @@ public class PlayTests : GameTest {
 		Host.Wait(3);
 		Assert.NotNull(Find("HomeCanvas"));
 		Assert.Equal("2", Get<TextMeshProUGUI>("CoinCount").text);
+		Application.focusChanged(false);
+		Assert.StartsWith("[{\"type\":0,\"quantity\":2", ObscuredPrefs.GetString(PENDING_KEY));
 	}
 
 	[Fact]
@@ -88,6 +109,7 @@ public class PlayTests : GameTest {
 		MogSingleton<BonusLevelManager>.Instance.StartBonusLevel();
 		GiftManager.GiftType gift = MogSingleton<BonusLevelManager>.Instance.SelectedBoosterGift;
 		StartHome();
+		Assert.True(MogSingletonScene<BonusUIController>.Instance.IsAnyRewardAvailable());
 		Assert.Equal("2", Get<TextMeshProUGUI>("CoinCount").text);
 		Assert.Equal("3", Get<TextMeshProUGUI>("BoosterCount").text);
 		Assert.Equal(gift.ToString(), Get<Image>("BoosterIcon").sprite.name);
