@@ -56,7 +56,7 @@ public class BonusLevelManager : MogSingleton <BonusLevelManager> {
         ClearAward();
     }
 
-    public string GeRemainingSecondsString()
+    public string GetElapsedMinutesString()
     {
         return ((int)(AppConfig.GetBonusLevelTime() - GetRemainingSeconds())/60).ToString();
     }

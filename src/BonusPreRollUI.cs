@@ -74,7 +74,7 @@ public class BonusPreRollUI : MogUpdater {
 			if (MogSingleton <BonusLevelManager>.Instance.IsAvailable ()) {
 				Check ();
 			} else {
-				timerTxt.Set (MogSingleton <BonusLevelManager>.Instance.GeRemainingSecondsString () + " / " + totalTime + " Mins");
+				timerTxt.Set (MogSingleton <BonusLevelManager>.Instance.GetElapsedMinutesString () + " / " + totalTime + " Mins");
 				timerBar.CurValue = 1f - MogSingleton <BonusLevelManager>.Instance.GetRemainingSeconds () / AppConfig.GetBonusLevelTime();
 			}
 		}
