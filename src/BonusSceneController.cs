@@ -46,8 +46,8 @@ public class BonusSceneController : MonoBehaviour {
 	}
 
 	public void UpdateTimer(float t) {
-		float remainingTime = MogSingletonScene <BonusGameplayController>.Instance.bonusLevelPlayTime;
-		float timeRatio = (remainingTime - t) / remainingTime;
+		float totalTime = MogSingletonScene <BonusGameplayController>.Instance.bonusLevelPlayTime;
+		float timeRatio = (totalTime - t) / totalTime;
 		timerBar.CurValue = timeRatio;
 
 		timerTxt.text = MogStringLib.GetTimeStringFromSeconds((int)t);
