@@ -71,15 +71,15 @@ public class BgMusicManager : Mog.MogSingletonSafe<BgMusicManager> {
 		Clear();
 
 		MogAudioSource toPlay = s1;
-		MogAudioSource b = s2;
+		MogAudioSource toFadeOut = s2;
 		if (toggle) {
 			toPlay = s2;
-			b = s1;
+			toFadeOut = s1;
 		}
 
 		toggle = !toggle;
 
-		volDownTween = TweenVol(b, b.volume, 0, 0.7f*time);
+		volDownTween = TweenVol(toFadeOut, toFadeOut.volume, 0, 0.7f*time);
 		delayTween = LeanTween.delayedCall(this.gameObject, 0.25f*time, () => {
 			toPlay.clip = clip;
 			prevClip = clip;
