@@ -44,8 +44,8 @@ public class BubbleBoardRewardDistribution
         }
 
         float[] rewardPercentPerSection = { 0.25f, 0.5f, 0.25f };
-        float[] bubbleBoardRewardDistribution = { 0.6f, 0.3f, 0.1f };
-        int[] distributionSections = new int[bubbleBoardRewardDistribution.Length];
+        float[] rowPercentPerSection = { 0.6f, 0.3f, 0.1f };
+        int[] distributionSections = new int[rowPercentPerSection.Length];
 
         int rowIndex = 0;
         int rowLimit = 0;
@@ -56,13 +56,13 @@ public class BubbleBoardRewardDistribution
         int totalRewardCount = rewardBubbles.Count;
         int totalDistributedReward = 0;
 
-        for (int sectionLimit = 0; sectionLimit < distributionSections.Length; sectionLimit++)
+        for (int section = 0; section < distributionSections.Length; section++)
         {
             rowIndex = rowLimit;
-            rowLimit = (int)(bubbleboardRows.Count * bubbleBoardRewardDistribution[sectionLimit]) + rowIndex;
+            rowLimit = (int)(bubbleboardRows.Count * rowPercentPerSection[section]) + rowIndex;
 
             rewardIndex = rewardLimit;
-            rewardLimit = sectionLimit == distributionSections.Length - 1 ? totalRewardCount : (int)(totalRewardCount * rewardPercentPerSection[sectionLimit]) + rewardIndex;
+            rewardLimit = section == distributionSections.Length - 1 ? totalRewardCount : (int)(totalRewardCount * rewardPercentPerSection[section]) + rewardIndex;
 
             if (rewardLimit == rewardIndex)
                 continue;
@@ -98,8 +98,8 @@ public class BubbleBoardRewardDistribution
             List<int> openRows = RowsWithBubbles(bubbleboardRows, rowIndex, rowLimit);
             if (openRows.Count > 0)
                 PlaceReward(ref mapData, ref rewardBubbles, ref bubbleboardRows, MogRandom.pickRandom(openRows), 13); //13 = Time Booster
-            rowIndex = (int)(bubbleboardRows.Count * bubbleBoardRewardDistribution[0]);
-            rowLimit = (int)(bubbleboardRows.Count * bubbleBoardRewardDistribution[1]) + rowIndex;
+            rowIndex = (int)(bubbleboardRows.Count * rowPercentPerSection[0]);
+            rowLimit = (int)(bubbleboardRows.Count * rowPercentPerSection[1]) + rowIndex;
         }
 
         Debug.Log("Total reward placed: " + totalDistributedReward);
