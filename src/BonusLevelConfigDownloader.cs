@@ -33,8 +33,7 @@ public class BonusLevelConfigDownloader
 
     public static Dictionary<int, GlobalData.BonusLevelConfigData> GetRawData()
     {
-        var data = GetRawDataLocal();
-        return data.Data;
+        return GetRawDataLocal().Data;
     }
 
     private static BonusLevelConfigFileData GetRawDataLocal()
