@@ -58,11 +58,11 @@ public class BonusPreRollUI : MogUpdater {
 		timerTxt.gameObject.SetActive (true);
 		timerBar.gameObject.SetActive (true);
 
-		priceTxt.Set (GetSpinPrice().ToString() + MogStringLib.blankStr);
+		priceTxt.Set (GetBonusLevelPrice().ToString() + MogStringLib.blankStr);
 		notifyMe.SetActive (true);
 	}
 		
-    private int GetSpinPrice()
+    private int GetBonusLevelPrice()
     {
         return (int)(AppConfig.ConfigAdjustFactor * 40);
     }
